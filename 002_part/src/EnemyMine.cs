@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class EnemyMine : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+	{
+
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+
+	}
+
+	void OnTriggerEnter (Collider col)
+	{
+		// Only colliders tagged Obstacle remove the mine; other contacts are ignored here.
+		if (col.gameObject.tag == "Obstacle") {
+			Destroy (gameObject);
+		}
+	}
+}

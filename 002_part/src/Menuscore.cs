@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class Menuscore : MonoBehaviour
+{
+
+	// Use this for initialization
+	void Start ()
+	{
+		// Set once on Start from the static score left by the last game.
+		TextMesh _score = (TextMesh)gameObject.GetComponent (typeof(TextMesh));
+		_score.text = "Score: " + Gui.score;
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+	}
+}

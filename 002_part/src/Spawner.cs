@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class Spawner : MonoBehaviour {
+	private float time = 0;
+	public Rigidbody trucker;
+	public Rigidbody cannon;
+	public Rigidbody plane;
+	public Rigidbody chopper;
+	/// <summary>
+	/// done limits each spawner to a single enemy.
+	/// </summary>
+	int done = 0;
+    // Use this for initialization
+    void Start () {
+        
+    }
+
+    // Update is called once per frame
+	void Update () {
+		time += Time.deltaTime;
+//spawn enemies every 6 seconds
+		if (time >=6 &done<1)
+        {
+			// The int upper bound is exclusive, so enemyTypesUnlocked of 2 allows only trucker and
+			// cannon. A value of 4 allows all four.
+			int enemtype = UnityEngine.Random.Range(0,spawnerAI.enemyTypesUnlocked);
+			if (enemtype == 0) {
+				//spawn truck car thing
+				Rigidbody clone = Instantiate (trucker, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				done = 1;
+			}
+			if (enemtype == 1) {
+				//spawn cannon
+				Rigidbody clone = Instantiate (cannon, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				done = 1;
+			}
+			if (enemtype == 2) {
+				//spawn plane
+				Rigidbody clone = Instantiate (plane, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				done = 1;
+			}
+			if (enemtype == 3) {
+				//spawn chopper
+				Rigidbody clone = Instantiate (chopper, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				done = 1;
+			}
+        }
+//spawns dissapear after 10 seconds
+		if (time >= 10) {
+			// The spawner removes itself at 10 s, four seconds after it spawns.
+			Destroy (gameObject);
+		}
+    }
+}

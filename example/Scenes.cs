@@ -26,7 +26,7 @@ public static class Scenes
 		return g;
 	}
 
-	// A prefab with a collider, a script and a rigidbody, which is what spawns hand around.
+	// A prefab with a collider, a script and a rigidbody, as the scripts' Rigidbody fields hold them.
 	static Rigidbody Body<T> (string name, string tag = "Untagged") where T : Component, new ()
 	{
 		GameObject g = Prefab (name, tag);

@@ -22,7 +22,6 @@ public class screenShake : MonoBehaviour
 			transform.localPosition = rest + new Vector3 (Random.Range (-amount, amount), Random.Range (-amount, amount), Random.Range (-amount, amount));
 			shake -= Time.deltaTime;
 		} else {
-			shake = 0;
 			transform.localPosition = rest;
 		}
 	}

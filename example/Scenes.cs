@@ -123,11 +123,11 @@ public static class Scenes
 		Rigidbody whiteShot = Body<WhiteBulletScript> ("whitebullet", "Bullet");
 		whiteShot.gameObject.AddComponent<AudioSource> ();
 		GameObject spawner = Prefab ("spawner");
-		Spawner spawns = spawner.AddComponent<Spawner> ();
-		spawns.trucker = Enemy ("trucker", Body<EnemyMine> ("mine", "Bullet"), explosion);
-		spawns.cannon = Enemy ("cannon", Body<EnemyBulletScript> ("bullet", "Bullet"), explosion);
-		spawns.plane = Enemy ("plane", whiteShot, explosion);
-		spawns.chopper = Enemy ("chopper", Body<bulletdot> ("bulletdot"), explosion);
+		Spawner spawnPoint = spawner.AddComponent<Spawner> ();
+		spawnPoint.trucker = Enemy ("trucker", Body<EnemyMine> ("mine", "Bullet"), explosion);
+		spawnPoint.cannon = Enemy ("cannon", Body<EnemyBulletScript> ("bullet", "Bullet"), explosion);
+		spawnPoint.plane = Enemy ("plane", whiteShot, explosion);
+		spawnPoint.chopper = Enemy ("chopper", Body<bulletdot> ("bulletdot"), explosion);
 		Make ("spawnerAI", 0, 0, 60).AddComponent<spawnerAI> ().spawner = spawner.AddComponent<Rigidbody> ();
 	}
 

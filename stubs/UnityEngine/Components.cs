@@ -25,8 +25,9 @@ public class Collider : Component
 
 	internal bool Overlaps (Collider o)
 	{
+		Vector3 lo = min, hi = max, otherLo = o.min, otherHi = o.max;
 		for (int i = 0; i < 3; i++)
-			if (min [i] >= o.max [i] || max [i] <= o.min [i])
+			if (lo [i] >= otherHi [i] || hi [i] <= otherLo [i])
 				return false;
 		return true;
 	}
@@ -46,10 +47,11 @@ public static class Physics
 		hit = new RaycastHit { distance = maxDistance };
 		bool found = false;
 		foreach (Collider c in Engine.All<Collider> ()) {
+			Vector3 min = c.min, max = c.max;
 			float near = 0, far = hit.distance;
 			bool inside = true;
 			for (int i = 0; i < 3; i++) {
-				float o = ray.origin [i], d = ray.direction [i], lo = c.min [i], hi = c.max [i];
+				float o = ray.origin [i], d = ray.direction [i], lo = min [i], hi = max [i];
 				inside &= o > lo && o < hi;
 				float t1 = (lo - o) / d, t2 = (hi - o) / d;
 				near = Math.Max (near, d == 0 ? (o < lo || o > hi ? far + 1 : 0) : Math.Min (t1, t2));

@@ -13,11 +13,11 @@ public class bulletdot : MonoBehaviour {
     void Update () {
 		if (target != null) {
 			transform.LookAt (look);
-		}
 
-		// Re-aimed at the player every frame at a fixed 100 units per second, so it homes in.
-		Vector3 targ = (target.position - gameObject.GetComponent<Rigidbody> ().position).normalized;
-		gameObject.GetComponent<Rigidbody>().velocity = targ * 100;
+			// Re-aimed at the player every frame at a fixed 100 units per second, so it homes in.
+			Vector3 targ = (target.position - gameObject.GetComponent<Rigidbody> ().position).normalized;
+			gameObject.GetComponent<Rigidbody>().velocity = targ * 100;
+		}
 
     }
 }

@@ -66,7 +66,7 @@ public class Cannon : MonoBehaviour
 //if hp's to low
 		if (health <= 0) {
 			// Death spawns the explosion, which may drop health, and adds 10 points.
-			Rigidbody clone = Instantiate (explosion, gameObject.transform.position, transform.rotation) as Rigidbody;
+			Instantiate (explosion, gameObject.transform.position, transform.rotation);
 			Destroy (gameObject);
 			Gui.score +=10;
 		}

@@ -12,7 +12,7 @@ public class ExplosionScript : MonoBehaviour
 		// e.g. 1 in 10 at zero.
 		int heal = Random.Range (0, 10 + spawnerAI.healthUnlikely);
 		if (heal == 1) {
-			Rigidbody HEALTH = Instantiate (health, gameObject.transform.position, transform.rotation) as Rigidbody; 
+			Instantiate (health, gameObject.transform.position, transform.rotation); 
 		}        
 	}
 

@@ -39,7 +39,7 @@ public class Portal : MonoBehaviour
 //portal count only allows you to switch levels onece
 				gui.portals = 1;
 //new level is spawned
-				GameObject go = Instantiate (lava) as GameObject;
+				Instantiate (lava);
 				Destroy (space);
 			}
 			//portal noise

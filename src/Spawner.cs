@@ -26,22 +26,22 @@ public class Spawner : MonoBehaviour {
 			int enemtype = UnityEngine.Random.Range(0,spawnerAI.enemyTypesUnlocked);
 			if (enemtype == 0) {
 				//spawn truck car thing
-				Rigidbody clone = Instantiate (trucker, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				Instantiate (trucker, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
 			if (enemtype == 1) {
 				//spawn cannon
-				Rigidbody clone = Instantiate (cannon, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				Instantiate (cannon, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
 			if (enemtype == 2) {
 				//spawn plane
-				Rigidbody clone = Instantiate (plane, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				Instantiate (plane, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
 			if (enemtype == 3) {
 				//spawn chopper
-				Rigidbody clone = Instantiate (chopper, gameObject.transform.position, transform.rotation) as Rigidbody; 
+				Instantiate (chopper, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
         }

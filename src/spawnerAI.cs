@@ -23,7 +23,7 @@ public class spawnerAI : MonoBehaviour
 		if (spawns > 0 && time >= nextSpawn) {
 			nextSpawn = time + 1;
 			Vector3 offset = new Vector3 (Random.Range (-range.x, range.x), Random.Range (-range.y, range.y), Random.Range (-range.z, range.z));
-			Rigidbody clone = Instantiate (spawner, transform.position + offset, transform.rotation) as Rigidbody;
+			Instantiate (spawner, transform.position + offset, transform.rotation);
 			spawns--;
 		}
 //harder every 30 seconds

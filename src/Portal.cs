@@ -48,11 +48,9 @@ public class Portal : MonoBehaviour
 			// is still playing.
 			sounds [3].Play ();//varible index is from the unity script in main camera
 			//stops first background noise and plays second. (Music pauses)
-			AudioSource[] sound = Camera.main.gameObject.GetComponents<AudioSource> ();
-			if (sound [0].isPlaying) {					
-				sound [0].Stop ();
-				AudioSource[] soound = Camera.main.gameObject.GetComponents<AudioSource> ();
-				soound [1].Play ();
+			if (sounds [0].isPlaying) {					
+				sounds [0].Stop ();
+				sounds [1].Play ();
 			}
 			//destroy portal once completed or finished
 			Destroy (gameObject);

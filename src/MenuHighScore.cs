@@ -14,7 +14,7 @@ public class MenuHighScore : MonoBehaviour
 	{
 		// Runs every frame. It saves Gui.score as the high score whenever it beats the stored
 		// value, and a missing key reads as 0.
-		TextMesh _highscore = (TextMesh)gameObject.GetComponent (typeof(TextMesh));
+		TextMesh _highscore = GetComponent<TextMesh> ();
 		_highscore.text = "Highscore: " + PlayerPrefs.GetInt ("Highscore");
 		if (Gui.score > PlayerPrefs.GetInt ("Highscore")) {
 			PlayerPrefs.SetInt ("Highscore", Gui.score);

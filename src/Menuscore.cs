@@ -7,7 +7,7 @@ public class Menuscore : MonoBehaviour
 	void Start ()
 	{
 		// Set once on Start from the static score left by the last game.
-		TextMesh _score = (TextMesh)gameObject.GetComponent (typeof(TextMesh));
+		TextMesh _score = GetComponent<TextMesh> ();
 		_score.text = "Score: " + Gui.score;
 	}
 

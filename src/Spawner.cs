@@ -23,23 +23,23 @@ public class Spawner : MonoBehaviour {
         {
 			// The int upper bound is exclusive, so enemyTypesUnlocked of 2 allows only trucker and
 			// cannon. A value of 4 allows all four.
-			int enemtype = UnityEngine.Random.Range(0,spawnerAI.enemyTypesUnlocked);
-			if (enemtype == 0) {
+			int enemyType = UnityEngine.Random.Range(0,spawnerAI.enemyTypesUnlocked);
+			if (enemyType == 0) {
 				//spawn truck car thing
 				Instantiate (trucker, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
-			if (enemtype == 1) {
+			if (enemyType == 1) {
 				//spawn cannon
 				Instantiate (cannon, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
-			if (enemtype == 2) {
+			if (enemyType == 2) {
 				//spawn plane
 				Instantiate (plane, gameObject.transform.position, transform.rotation); 
 				done = 1;
 			}
-			if (enemtype == 3) {
+			if (enemyType == 3) {
 				//spawn chopper
 				Instantiate (chopper, gameObject.transform.position, transform.rotation); 
 				done = 1;

@@ -7,8 +7,8 @@ using Xunit;
 // The engine holds one static scene, so tests run one at a time.
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-// One test a job of ../shared/design.md, then the rules they rest on, through the levels that
-// example/Scenes.cs builds and the stand-in's frames.
+// One test a job, then the rules they rest on, through the levels that example/Scenes.cs builds
+// and the stand-in's frames.
 public class GameTests
 {
 	public GameTests ()
@@ -64,7 +64,7 @@ public class GameTests
 		g.AddComponent<Collider> ();
 	}
 
-	// 1. Menu screens
+	// Menu screens
 	[Fact]
 	public void MenuCameraEasesToEachScreenThatTheButtonsPick ()
 	{
@@ -84,7 +84,7 @@ public class GameTests
 		}
 	}
 
-	// 2. Start a game
+	// Start a game
 	[Fact]
 	public void PlayResetsTheGameAndLoadsLevelOne ()
 	{
@@ -97,7 +97,7 @@ public class GameTests
 		Assert.Equal ((0, 0, 25, 0, 0, 2), (Gui.score, PlayerMovement._dashing, spawnerAI.spawns, spawnerAI.bulletdanger, spawnerAI.healthUnlikely, spawnerAI.enemyTypesUnlocked));
 	}
 
-	// 3. Quit
+	// Quit
 	[Fact]
 	public void ExitQuits ()
 	{
@@ -105,7 +105,7 @@ public class GameTests
 		Assert.True (Application.quit);
 	}
 
-	// 4. Score table
+	// Score table
 	[Fact]
 	public void ScoreTableShowsTheScoreKeepsTheBestAndResetClearsIt ()
 	{
@@ -124,7 +124,7 @@ public class GameTests
 		Assert.Equal ("Highscore: 0", Text ("highscore"));
 	}
 
-	// 5. Cursor
+	// Cursor
 	[Fact]
 	public void CursorIsLockedInTheGameAndFreeInTheMenu ()
 	{
@@ -135,7 +135,7 @@ public class GameTests
 		Assert.True (Screen.lockCursor);
 	}
 
-	// 6. Flight
+	// Flight
 	[Fact]
 	public void PlayerFliesBoostsAndLooksWithinTheLimits ()
 	{
@@ -158,7 +158,7 @@ public class GameTests
 		Assert.Equal (300, Nerd.transform.localEulerAngles.x, 1);
 	}
 
-	// 7. Shooting
+	// Shooting
 	[Fact]
 	public void FireShootsFromTheRightBarrelThenTheLeftAtItsRate ()
 	{
@@ -201,7 +201,7 @@ public class GameTests
 		Assert.Equal (0, Count ("Pbul(Clone)"));
 	}
 
-	// 8. HUD and chase camera
+	// HUD and chase camera
 	[Fact]
 	public void HudDrawsScoreLivesAndCrosshairAndTheCameraKeepsOffTheWall ()
 	{
@@ -213,7 +213,7 @@ public class GameTests
 		Assert.Equal (2.32f, Distance (Camera.main.transform.position, Nerd.transform.position), 2);
 	}
 
-	// 9. Damage and game over
+	// Damage and game over
 	[Fact]
 	public void BulletCostsALifeWithShakeAndSoundThenGraceBlocksTheNextHit ()
 	{
@@ -277,7 +277,7 @@ public class GameTests
 		Assert.Equal ((0, 1, 0), (Engine.level, MenuCamera.menuPosition, Gui.score));
 	}
 
-	// 10. Enemy waves
+	// Enemy waves
 	[Fact]
 	public void SpawnerAIPlacesASpawnerEachSecondAndRaisesTheDifficulty ()
 	{
@@ -309,7 +309,7 @@ public class GameTests
 		Assert.Equal (0, Count ("spawner(Clone)"));
 	}
 
-	// 11. Turrets
+	// Turrets
 	[Fact]
 	public void CannonTurnsToThePlayerFiresWithDangerForceAndDiesToTwoHits ()
 	{
@@ -330,7 +330,7 @@ public class GameTests
 		Assert.Equal ((0, 1, 10), (Count ("cannon(Clone)"), Count ("explosion(Clone)"), Gui.score));
 	}
 
-	// 12. Explosions
+	// Explosions
 	[Fact]
 	public void ExplosionMayDropHealthThenGoesAndOwesASpawn ()
 	{
@@ -345,7 +345,7 @@ public class GameTests
 		Assert.Equal ((0, 50), (Count ("explosion(Clone)"), spawnerAI.spawns));
 	}
 
-	// 13. Enemy shots
+	// Enemy shots
 	[Fact]
 	public void EnemyShotsGoOnAnObstacle ()
 	{
@@ -382,7 +382,7 @@ public class GameTests
 		Assert.Equal (-100, dot.GetComponent<Rigidbody> ().velocity.y, 2);
 	}
 
-	// 14. Portal
+	// Portal
 	[Fact]
 	public void PortalSwapsTheSceneryOnlyOnceFlashesAndSwapsTheMusic ()
 	{
@@ -401,7 +401,7 @@ public class GameTests
 		Assert.Equal (0.98f, Hud.myCG.alpha, 3);
 	}
 
-	// 15. Menu disc
+	// Menu disc
 	[Fact]
 	public void DiscSpins ()
 	{
